@@ -1,0 +1,43 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Drawing;
+using Microsoft.CSharp.RuntimeBinder;
+
+namespace galrinix
+{
+    internal class CImage
+    {
+        public Rectangle _rect;
+        public Image _image;
+
+        public void ReadFromFileStream(System.IO.FileStream fs)
+        {
+            List<uint> data = new List<uint>();
+
+            _rect = CIO._RectData(fs);
+            data = CIO._FileRecord(fs);
+
+            BinaryReader br = new BinaryReader(fs);
+
+            byte[] buffer = br.ReadBytes((int)data[1]);
+
+            ImageConverter converter = new ImageConverter();
+            this._image = converter.ConvertFrom(buffer) as Image;
+        }
+
+        public void ReadFromMemoryStream(MemoryStream ms)
+        {
+            List<uint> data = new List<uint>();
+
+            _rect = CIO._MRectData(ms);
+            data = CIO._MFileRecord(ms);
+
+            BinaryReader br = new BinaryReader(ms);
+
+            byte[] buffer = br.ReadBytes((int)data[1]);
+
+            ImageConverter converter = new ImageConverter();
+            this._image = converter.ConvertFrom(buffer) as Image;
+        }
+    }
+}
