@@ -14,7 +14,8 @@ namespace galrinix
         {
             List<uint> data = new List<uint>();
 
-            _rect = CIO._RectData(fs);
+            List<ushort> uints1 = CIO._RectData(fs);
+            _rect = new Rectangle(uints1[0], uints1[1], uints1[2], uints1[3]);
             data = CIO._FileRecord(fs);
 
             BinaryReader br = new BinaryReader(fs);
@@ -29,7 +30,8 @@ namespace galrinix
         {
             List<uint> data = new List<uint>();
 
-            _rect = CIO._MRectData(ms);
+            List<ushort> uints1 = CIO._MRectData(ms);
+            _rect = new Rectangle(uints1[0], uints1[1], uints1[2], uints1[3]);
             data = CIO._MFileRecord(ms);
 
             BinaryReader br = new BinaryReader(ms);
