@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.IO;
 using System.Linq;
@@ -36,11 +37,11 @@ namespace Ni_Hao_2_Lab.Tests
         {
             using (Form1 form = new Form1())
             {
-                long before = File.Exists(Played) ? new FileInfo(Played).Length : 0;
+                Func<long> played = () => File.Exists(Played) ? new FileInfo(Played).Length : 0;
+                long before = played();
                 Click(form, 200, 40);
-                for (int i = 0; i < 100 && (File.Exists(Played) ? new FileInfo(Played).Length : 0) <= before; i++)
-                    Thread.Sleep(100);
-                Assert.True(new FileInfo(Played).Length > before);
+                for (int i = 0; i < 100 && played() <= before; i++) Thread.Sleep(100);
+                Assert.True(played() > before);
             }
         }
 
