@@ -210,10 +210,12 @@ namespace galrinix
                         MReadLab(ms);
                         break;
                     case 'G':
+                        MReadGroups(ms);
                         break;
                     case 'B':
                         break;
                     case 'T':
+                        MReadTextButtons(ms);
                         break;
                     case 'M':
                         break;
@@ -284,6 +286,35 @@ namespace galrinix
                 i.ReadFromMemoryStream(ms);
 
                 _labs.Add(i);
+            }
+        }
+
+        private void MReadGroups(MemoryStream ms)
+        {
+            ushort count = 0;
+
+            count = new BinaryReader(ms).ReadUInt16();
+
+            for (ushort a = 0; a < count; a++)
+            {
+                CGroup g = new CGroup();
+                g.ReadFromMemoryStream(ms);
+
+                _groups.Add(g);
+            }
+        }
+
+        private void MReadTextButtons(MemoryStream ms)
+        {
+            ushort count = 0;
+
+            count = new BinaryReader(ms).ReadUInt16();
+
+            for (ushort a = 0; a < count; a++)
+            {
+                CTextButtons t = new CTextButtons();
+                t.ReadFromMemoryStream(ms);
+
             }
         }
 

@@ -39,8 +39,8 @@ namespace Ni_Hao_2_Lab.Tests
             }
         }
 
-        // A page in the .galrinix layout; G and T only for the file reader, which alone handles them.
-        static byte[] Page(bool fromFile)
+        // A page in the .galrinix layout, with every section the readers handle.
+        static byte[] Page()
         {
             MemoryStream ms = new MemoryStream();
             BinaryWriter w = new BinaryWriter(ms);
@@ -52,11 +52,8 @@ namespace Ni_Hao_2_Lab.Tests
             w.Write((short)1); w.Write((short)2); Str(w, "你好"); Record(w, new byte[] { 1, 2, 3 });
             Rect(w, 0, 0, 1, 1); Rect(w, 0, 0, 1, 1); Rect(w, 0, 0, 1, 1);
             w.Write((short)-1); w.Write((short)-1); Str(w, "再见"); Record(w, new byte[0]);
-            if (fromFile)
-            {
-                w.Write('G'); w.Write((ushort)1); Rect(w, 2, 3, 30, 10); Str(w, "谢谢");
-                w.Write('T'); w.Write((ushort)1); Rect(w, 4, 5, 30, 10); Str(w, "OK");
-            }
+            w.Write('G'); w.Write((ushort)1); Rect(w, 2, 3, 30, 10); Str(w, "谢谢");
+            w.Write('T'); w.Write((ushort)1); Rect(w, 4, 5, 30, 10); Str(w, "OK");
             w.Write('N'); w.Write((ushort)1); Rect(w, 6, 7, 8, 9); w.Write((ushort)2); w.Write((ushort)70); w.Write((ushort)80);
             w.Write((byte)0);
             return ms.ToArray();
@@ -65,24 +62,22 @@ namespace Ni_Hao_2_Lab.Tests
         [Theory]
         [InlineData(true)]
         [InlineData(false)]
-        public void ReadsEverySectionTheReaderHandles(bool fromFile)
+        public void ReadsEverySectionTheReadersHandle(bool fromFile)
         {
             CPage page = new CPage();
             if (fromFile)
             {
                 string path = Path.GetTempFileName();
-                File.WriteAllBytes(path, Page(true));
+                File.WriteAllBytes(path, Page());
                 using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
                 {
                     page.ReadFromFileStream(fs);
                 }
                 File.Delete(path);
-                Assert.Equal(new Rectangle(2, 3, 30, 10), page._groups.Single()._rect);
-                Assert.Equal("谢谢", page._groups.Single()._text);
             }
             else
             {
-                page.ReadFromMemoryStream(new MemoryStream(Page(false)));
+                page.ReadFromMemoryStream(new MemoryStream(Page()));
             }
 
             Assert.Equal(new Rectangle(0, 0, 40, 30), page._mainImages.Single()._rect);
@@ -98,6 +93,9 @@ namespace Ni_Hao_2_Lab.Tests
             Assert.Equal(new byte[] { 1, 2, 3 }, lab._audio);
             Assert.Null(page._labs[1]._audio); // record length 0: no audio
             Assert.Equal(GK.LAB_NOLINK, page._labs[1]._link);
+
+            Assert.Equal(new Rectangle(2, 3, 30, 10), page._groups.Single()._rect);
+            Assert.Equal("谢谢", page._groups.Single()._text);
 
             Assert.Equal(new Rectangle(6, 7, 8, 9), page._ints.Single()._rect);
             Assert.Equal(new ushort[] { 70, 80 }, page._ints.Single().ints);
