@@ -14,8 +14,8 @@ namespace galrinix
         {
             List<uint> data = new List<uint>();
 
-            List<ushort> uints1 = CIO._RectData(fs);
-            _rect = new Rectangle(uints1[0], uints1[1], uints1[2], uints1[3]);
+            List<ushort> rectData = CIO._RectData(fs);
+            _rect = new Rectangle(rectData[0], rectData[1], rectData[2], rectData[3]);
             data = CIO._FileRecord(fs);
 
             BinaryReader br = new BinaryReader(fs);
@@ -30,8 +30,8 @@ namespace galrinix
         {
             List<uint> data = new List<uint>();
 
-            List<ushort> uints1 = CIO._MRectData(ms);
-            _rect = new Rectangle(uints1[0], uints1[1], uints1[2], uints1[3]);
+            List<ushort> rectData = CIO._MRectData(ms);
+            _rect = new Rectangle(rectData[0], rectData[1], rectData[2], rectData[3]);
             data = CIO._MFileRecord(ms);
 
             BinaryReader br = new BinaryReader(ms);

@@ -6,8 +6,8 @@ namespace galrinix {
 		public Rectangle _rect;
 		public List<ushort> ints=new List<ushort>();
 		public void ReadFromFileStream(FileStream fs) {
-			List<ushort> uints1=CIO._RectData(fs);
-			_rect=new Rectangle(uints1[0],uints1[1],uints1[2],uints1[3]);
+			List<ushort> rectData=CIO._RectData(fs);
+			_rect=new Rectangle(rectData[0],rectData[1],rectData[2],rectData[3]);
 			BinaryReader br=new BinaryReader(fs);
 			ushort N=br.ReadUInt16();
 			for(ushort  i=0; i<N; i++) {
@@ -16,8 +16,8 @@ namespace galrinix {
 			}
 		}
 		public void ReadFromMemoryStream(MemoryStream ms) {
-			List<ushort> uints1=CIO._MRectData(ms);
-			_rect=new Rectangle(uints1[0],uints1[1],uints1[2],uints1[3]);
+			List<ushort> rectData=CIO._MRectData(ms);
+			_rect=new Rectangle(rectData[0],rectData[1],rectData[2],rectData[3]);
 			BinaryReader br=new BinaryReader(ms);
 			ushort N=br.ReadUInt16();
 			for(ushort  i=0; i<N; i++) {

@@ -6,13 +6,13 @@ namespace galrinix {
 		public Rectangle _rect;
 		public string _text="";
 		public void ReadFromFileStream(FileStream fs) {
-			List<ushort> uints1=CIO._RectData(fs);
-			_rect=new Rectangle(uints1[0],uints1[1],uints1[2],uints1[3]);
+			List<ushort> rectData=CIO._RectData(fs);
+			_rect=new Rectangle(rectData[0],rectData[1],rectData[2],rectData[3]);
 			_text=CIO._UTF8PascalString(fs);
 		}
 		public void ReadFromMemoryStream(MemoryStream ms) {
-			List<ushort> uints1=CIO._MRectData(ms);
-			_rect=new Rectangle(uints1[0],uints1[1],uints1[2],uints1[3]);
+			List<ushort> rectData=CIO._MRectData(ms);
+			_rect=new Rectangle(rectData[0],rectData[1],rectData[2],rectData[3]);
 			_text=CIO._MUTF8PascalString(ms);
 		}
 	} // class CTextButtons
