@@ -12,11 +12,9 @@ namespace galrinix
 
         public void ReadFromFileStream(System.IO.FileStream fs)
         {
-            List<uint> data = new List<uint>();
-
             List<ushort> rectData = CIO._RectData(fs);
             _rect = new Rectangle(rectData[0], rectData[1], rectData[2], rectData[3]);
-            data = CIO._FileRecord(fs);
+            List<uint> data = CIO._FileRecord(fs);
 
             BinaryReader br = new BinaryReader(fs);
 
@@ -28,11 +26,9 @@ namespace galrinix
 
         public void ReadFromMemoryStream(MemoryStream ms)
         {
-            List<uint> data = new List<uint>();
-
             List<ushort> rectData = CIO._MRectData(ms);
             _rect = new Rectangle(rectData[0], rectData[1], rectData[2], rectData[3]);
-            data = CIO._MFileRecord(ms);
+            List<uint> data = CIO._MFileRecord(ms);
 
             BinaryReader br = new BinaryReader(ms);
 

@@ -49,8 +49,7 @@ namespace galrinix
             _linkTo = br.ReadInt16();
 
             CIO._UTF8PascalString(fs);
-            List<uint> data = new List<uint>();
-            data = CIO._FileRecord(fs);
+            List<uint> data = CIO._FileRecord(fs);
 
             if (data[1] > 0)
             {
@@ -111,8 +110,7 @@ namespace galrinix
             _linkTo = br.ReadInt16();
 
             CIO._MUTF8PascalString(ms);
-            List<uint> data = new List<uint>();
-            data = CIO._MFileRecord(ms);
+            List<uint> data = CIO._MFileRecord(ms);
 
             if (data[1] > 0)
             {
