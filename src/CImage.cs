@@ -18,7 +18,7 @@ namespace galrinix
 
             BinaryReader br = new BinaryReader(fs);
 
-            byte[] buffer = br.ReadBytes((int)data[1]);
+            byte[] buffer = br.ReadBytes((int)data[GK.LENGTH]);
 
             ImageConverter converter = new ImageConverter();
             this._image = converter.ConvertFrom(buffer) as Image;
@@ -32,7 +32,7 @@ namespace galrinix
 
             BinaryReader br = new BinaryReader(ms);
 
-            byte[] buffer = br.ReadBytes((int)data[1]);
+            byte[] buffer = br.ReadBytes((int)data[GK.LENGTH]);
 
             ImageConverter converter = new ImageConverter();
             this._image = converter.ConvertFrom(buffer) as Image;

@@ -14,8 +14,8 @@ namespace galrinix
         public bool _preset;
         public bool _loop;
 
-        public short _link = -1;
-        public short _linkTo = -1;
+        public short _link = GK.LAB_NOLINK;
+        public short _linkTo = GK.LAB_NOLINK;
 
         public byte[] _audio;
         public byte[] _recbuf;
@@ -51,9 +51,9 @@ namespace galrinix
             CIO._UTF8PascalString(fs);
             List<uint> data = CIO._FileRecord(fs);
 
-            if (data[1] > 0)
+            if (data[GK.LENGTH] > 0)
             {
-                _audio = br.ReadBytes((int)data[1]);
+                _audio = br.ReadBytes((int)data[GK.LENGTH]);
             }
         }
 
@@ -112,9 +112,9 @@ namespace galrinix
             CIO._MUTF8PascalString(ms);
             List<uint> data = CIO._MFileRecord(ms);
 
-            if (data[1] > 0)
+            if (data[GK.LENGTH] > 0)
             {
-                _audio = br.ReadBytes((int)data[1]);
+                _audio = br.ReadBytes((int)data[GK.LENGTH]);
             }
 
         }
