@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Drawing;
-using Microsoft.CSharp.RuntimeBinder;
 
 namespace galrinix
 {
