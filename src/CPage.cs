@@ -32,9 +32,7 @@ namespace galrinix
             _c = br.ReadInt16();
             _d = br.ReadInt16();
 
-            char param = ' ';
-
-            param = br.ReadChar();
+            char param = br.ReadChar();
 
             do
             {
@@ -192,9 +190,7 @@ namespace galrinix
             br.ReadInt16();
             br.ReadInt16();
 
-            char param = ' ';
-
-            param = br.ReadChar();
+            char param = br.ReadChar();
 
             do
             {
